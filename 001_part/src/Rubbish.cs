@@ -1,0 +1,11 @@
+using UnityEngine;
+
+[RequireComponent(typeof(Interactable))]
+public class Rubbish : MonoBehaviour
+{
+    public string name;
+    public int value;
+
+    // uisprite
+    public Sprite sprite;
+}

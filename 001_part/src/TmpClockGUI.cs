@@ -1,0 +1,7 @@
+using UnityEngine;
+using TMPro;
+
+public class TmpClockGUI : MonoBehaviour
+{
+    public TextMeshProUGUI target;
+}
