@@ -3,7 +3,7 @@
     using TMPro;
     using SA = SpriteAnimator;
 
-    public class GameState : MonoBehaviour
+    public partial class GameState : MonoBehaviour
     {
         public static GameState Instance;
 

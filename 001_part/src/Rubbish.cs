@@ -8,4 +8,9 @@ public class Rubbish : MonoBehaviour
 
     // uisprite
     public Sprite sprite;
+
+    void Start()
+    {
+        GetComponent<Interactable>().OnInteract(() => GameState.Instance.CollectRubbish(this));
+    }
 }

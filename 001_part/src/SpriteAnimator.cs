@@ -51,9 +51,9 @@ public class SpriteAnimator : MonoBehaviour
             if (spriteRenderer.sprite != CurrentFrame)
                 spriteRenderer.sprite = CurrentFrame;
 
-            time += Mathf.FloorToInt(1 / activeAnimation.frameLength);
+            time += 1;
 
-            if (time > frames)
+            if (time >= frames)
                 time = 0;
 
             yield return new WaitForSeconds(activeAnimation.frameLength);
