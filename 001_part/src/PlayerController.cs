@@ -8,9 +8,15 @@ public class PlayerController : MonoBehaviour
 
     public float interactionReach;
 
+    Rigidbody2D body;
+
+    void Start()
+    {
+        body = GetComponent<Rigidbody2D>();
+    }
+
     void Update()
     {
-        var body = GetComponent<Rigidbody2D>();
         var input = new Vector2(Input.GetAxisRaw("Horizontal"), Input.GetAxisRaw("Vertical"));
         body.velocity = Vector2.Lerp(body.velocity, input * speedMult, lerpAmount);
 
