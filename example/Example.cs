@@ -156,7 +156,7 @@ public static class Example
         if (state.bindleUIElem.activeSelf)
             screen += " | bindle: " + string.Join(", ", state.bindleItemImages.Select(image => image.sprite?.name ?? "-"));
         if (state.shopUIElem.activeSelf)
-            screen += " | shop: " + string.Join(", ", state.shopItemDescs.Select(desc => desc.text == "" ? "-" : desc.text));
+            screen += " | shop: " + string.Join(", ", state.shopItemDescs.Select((desc, i) => desc.text == "" ? "-" : desc.text + " " + state.shopItemImages[i].sprite?.name));
         return screen;
     }
 

@@ -27,6 +27,7 @@ namespace UnityEngine
         // Active objects only.
         public static T[] FindObjectsOfType<T>() where T : Component =>
             GameObject.scene.Where(go => go.activeSelf).SelectMany(go => go.components.OfType<T>()).ToArray();
+        public static T FindObjectOfType<T>() where T : Component => FindObjectsOfType<T>().FirstOrDefault();
     }
 
     public class GameObject : Object
@@ -35,6 +36,7 @@ namespace UnityEngine
         internal List<Component> components = new List<Component>();
 
         public bool activeSelf { get; private set; } = true;
+        public bool activeInHierarchy => activeSelf;
         public Transform transform;
 
         public GameObject()
@@ -83,10 +85,10 @@ namespace UnityEngine
             GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?
                 .Invoke(this, BindingFlags.DoNotWrapExceptions, null, null, null);
 
-        // Runs the first step at once; the loop runs the rest.
+        // Runs the first step at once; the loop runs the rest. As in Unity, none starts on an inactive object.
         public void StartCoroutine(IEnumerator routine)
         {
-            if (routine.MoveNext())
+            if (gameObject.activeInHierarchy && routine.MoveNext())
                 coroutines.Add(routine);
         }
 

@@ -93,8 +93,10 @@ public class GameTests
         Engine.Run(1);
         Assert.Equal(time, state.time);
 
+        Player.position = new Vector3(1, 0, 0);
         Example.Command("drop 1");
         Assert.Null(state.bindle[1]);
+        Assert.Equal(Player.position, Example.FindRubbish("bottle").transform.position);
         Example.Command("bindle");
         Engine.Run(1);
         Assert.NotEqual(time, state.time);
@@ -106,13 +108,18 @@ public class GameTests
         var state = GameState.Instance;
         var bucksText = Object.FindObjectsOfType<TmpBucksGUI>()[0].target;
         Collect("can", "bottle");
+        Example.Command("bindle");
+        Example.Command("bindle");
         InteractAt(-3);
         Assert.Equal("bottle (10 bucks)", state.shopItemDescs[1].text);
+        Assert.Equal("can a", state.shopItemImages[0].sprite.name);
 
         Example.Command("sell 0");
         Example.Command("sell 0");
         Assert.Equal(15, state.bucks);
         Assert.All(state.bindle, Assert.Null);
+        Example.Command("bindle");
+        Assert.All(state.bindleItemImages, image => Assert.Null(image.sprite));
 
         Engine.Run(0.5f);
         Assert.InRange(int.Parse(bucksText.text), 1, 14);

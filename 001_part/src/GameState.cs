@@ -64,6 +64,7 @@
 
         public void DropRubbish(int index)
         {
+            bindle[index].transform.position = FindObjectOfType<PlayerController>().transform.position;
             bindle[index].gameObject.SetActive(true);
 
             bindle[index] = null;
@@ -126,6 +127,8 @@
                             bindleItemImages[i].color = new Color(1, 1, 1, 1);
                         }
                     }
+                    else
+                        SetSprite(bindleItemImages[i], null);
                 }
                 else
                 {

@@ -29,7 +29,12 @@ public class SpriteAnimator : MonoBehaviour
         }
 
         if (activeAnimation != null && !isPlaying)
-            StartCoroutine(PlayAnimation());
+        {
+            // an inactive object (a collected item) runs no coroutine, so it shows the first frame
+            CurrentFrame = activeAnimation.frames[0];
+            if (gameObject.activeInHierarchy)
+                StartCoroutine(PlayAnimation());
+        }
     }
 
     public void Stop()
