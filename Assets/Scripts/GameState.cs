@@ -1,7 +1,6 @@
     using UnityEngine;
     using UnityEngine.UI;
     using TMPro;
-    using SA = SpriteAnimator;
 
     public partial class GameState : MonoBehaviour
     {
@@ -114,7 +113,7 @@
                 {
                     if (bindle[i] != null)
                     {
-                        var sa = bindle[i].GetComponent<SA>();
+                        var sa = bindle[i].GetComponent<SpriteAnimator>();
 
                         if (sa == null)
                         {
@@ -156,7 +155,7 @@
                 {
                     shopItemDescs[i].text = bindle[i].name + " (" + bindle[i].value + " bucks)";
 
-                    var sa = bindle[i].GetComponent<SA>();
+                    var sa = bindle[i].GetComponent<SpriteAnimator>();
 
                     if (sa == null)
                     {
