@@ -105,7 +105,7 @@
         public void ToggleBindle()
         {
             bindleUIElem.SetActive(!bindleUIElem.activeSelf);
-            Time.timeScale = bindleUIElem.activeSelf ? 0f : 0.1f;
+            Time.timeScale = bindleUIElem.activeSelf ? 0f : timeScale;
 
             for (int i = 0; i < 4; i++)
             {
@@ -146,7 +146,7 @@
         public void ToggleShop()
         {
             shopUIElem.SetActive(!shopUIElem.activeSelf);
-            Time.timeScale = shopUIElem.activeSelf ? 0f : 0.1f;
+            Time.timeScale = shopUIElem.activeSelf ? 0f : timeScale;
             bindleUIElem.SetActive(false);
 
             for (int i = 0; i < 4; i++)
